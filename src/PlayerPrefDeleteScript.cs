@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Declares no members, so attaching it has no effect.
+/// </summary>
+public class PlayerPrefDeleteScript : MonoBehaviour
+{
+      
+}
