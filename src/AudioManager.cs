@@ -82,7 +82,8 @@ public class AudioManager : MonoBehaviour
     {
         SoundDatabase s = System.Array.Find(sound, sound => sound.Name == name);
 
-        s.source.Stop();
+        if (backgroundSound.clip == s.clip)
+            backgroundSound.Stop();
     }
 
     /// <summary>

@@ -96,11 +96,11 @@ public class GameManager : MonoBehaviour
         EvtetixAds.Instance.ShowAd();
         if (truck)
         {
-            LevelPanel.SetActive(true);
+            TruckPanel.SetActive(true);
         }
         else
         {
-            LevelPanel.SetActive(false);
+            TruckPanel.SetActive(false);
         }
 
     }

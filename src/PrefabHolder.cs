@@ -59,7 +59,7 @@ public class PrefabHolder : MonoBehaviour
         terrainNum = GetterSetter.TerrainNumber;
         TaskManager(terrainNum);
 
-        BriviRel.EvtetixAds.Instance.ShowBannerAds();
+        BriviRel.EvtetixAds.Instance.ShowBanner();
     }
 
     /// <summary>
