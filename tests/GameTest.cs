@@ -26,15 +26,16 @@ public abstract class GameTest : IDisposable
         File.Delete(Host.PrefsFile);
     }
 
+    static readonly (FieldInfo field, object value)[] launchState = typeof(GameManager).Assembly.GetTypes()
+        .Where(t => !t.IsDefined(typeof(CompilerGeneratedAttribute)))
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToArray();
+
     protected static void Launch()
     {
-        foreach (Type type in typeof(GameManager).Assembly.GetTypes().Where(t => !t.IsDefined(typeof(CompilerGeneratedAttribute))))
+        foreach (var (field, value) in launchState)
         {
-            foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral))
-            {
-                f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            }
-            type.TypeInitializer?.Invoke(null, null);
+            field.SetValue(null, value);
         }
         Host.Boot();
         Host.Frame();
