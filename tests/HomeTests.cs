@@ -137,14 +137,13 @@ public class HomeTests : GameTest
         Tap(Find<GameManager>(), "OpenLevel");
         ButtonScrollingScript scrolling = Find<ButtonScrollingScript>();
         Scrollbar bar = scrolling.InventoryPanelScroll[0];
-        Tap(scrolling, "ScrollInvUp");
-        Assert.InRange(bar.value, 0.01f, 0.99f);
-        Host.Run(1f);
-        Assert.Equal(1f, bar.value);
-        Tap(scrolling, "ScrollInvDown");
-        Assert.InRange(bar.value, 0.01f, 0.99f);
-        Host.Run(1f);
-        Assert.Equal(0f, bar.value);
+        foreach (var (handler, end) in new[] { ("ScrollInvUp", 1f), ("ScrollInvDown", 0f) })
+        {
+            Tap(scrolling, handler);
+            Assert.InRange(bar.value, 0.01f, 0.99f);
+            Host.Run(1f);
+            Assert.Equal(end, bar.value);
+        }
     }
 
     [Fact]
