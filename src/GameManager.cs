@@ -63,6 +63,7 @@ public class GameManager : MonoBehaviour
             // On the first run the stored "Coin" value is replaced by the 1000 starting coins.
             GetCoins = 1000;
             PlayerPreferenceScript.FirstTimePlayed("FirstTime", firstTime);
+            PlayerPrefs.SetInt("Coin", GetCoins);
         }
 
         GetterSetter.Coins = GetCoins;

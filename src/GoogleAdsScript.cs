@@ -309,6 +309,7 @@ public class GoogleAdsScript : MonoBehaviour
     public void HandleRewardBasedVideoClosed(object sender, EventArgs args)
     {
         print("HandleRewardBasedVideoClosed event received");
+        RequestRewardBasedVideo();
     }
 
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)

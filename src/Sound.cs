@@ -20,9 +20,9 @@ public class Sound
         {
             GameObjectArray.instance.soundImage.sprite = GameObjectArray.instance.SoundOn;
 
-            controller.engine.sound.mute = false;
             if (controller.engine.sound != null)
             {
+                controller.engine.sound.mute = false;
                 oldPitch = controller.engine.sound.pitch;
 
 
@@ -73,7 +73,8 @@ public class Sound
         else
         {
             GameObjectArray.instance.soundImage.sprite = GameObjectArray.instance.SoundOff;
-            controller.engine.sound.mute = true;
+            if (controller.engine.sound != null)
+                controller.engine.sound.mute = true;
         }
     }
 }

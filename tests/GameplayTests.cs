@@ -198,6 +198,12 @@ public class GameplayTests : GameTest
         Host.Frame();
         Assert.True(engine.mute);
         Assert.Equal("SoundOff", GameObjectArray.instance.soundImage.sprite.name);
+
+        Car.engine.sound = null;
+        Car.sound.Main(Car);
+        PlayerPrefs.SetInt("Audio", 0);
+        Car.sound.Main(Car);
+        Assert.Equal("SoundOn", GameObjectArray.instance.soundImage.sprite.name);
     }
 
     [Fact]

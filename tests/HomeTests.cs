@@ -13,6 +13,9 @@ public class HomeTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt("FirstTime", 1));
         Assert.Equal("SoundOn", menu.Sound.sprite.name);
         Assert.False(menu.sound.mute);
+        PlayerPrefs.Save();
+        Launch();
+        Assert.Equal("1000", Find<GameManager>().Coins.text);
 
         PlayerPrefs.SetInt("Audio", 1);
         PlayerPrefs.SetString("Player Name", "Ann");
@@ -114,7 +117,7 @@ public class HomeTests : GameTest
         PlayLevel(2);
         Assert.Equal("HomeScreen", Scene);
         Assert.Equal(1000, GetterSetter.Coins);
-        Assert.Equal(0, PlayerPrefs.GetInt("Coin"));
+        Assert.Equal(1000, PlayerPrefs.GetInt("Coin"));
 
         PlayLevel(0);
         Assert.Equal("MainScreen", Scene);
