@@ -16,7 +16,7 @@ public class GameManager : MonoBehaviour
     public GameObject homePanel;
     public Text DName;
     public Text Coins;
-    int GetCoins;
+    int coins;
     public CameraMotar cm;
     public AudioSource sound;
     public bool mute;
@@ -53,7 +53,7 @@ public class GameManager : MonoBehaviour
         }
         DName.text = " Name : " + PlayerPrefs.GetString("Player Name");
 
-        GetCoins = PlayerPrefs.GetInt("Coin");
+        coins = PlayerPrefs.GetInt("Coin");
         // The missing key defaults to 1, so a fresh install counts as the first run; once 0 is
         // stored, this branch never runs again.
         firstTime = PlayerPrefs.GetInt("FirstTime", 1);
@@ -61,13 +61,13 @@ public class GameManager : MonoBehaviour
         {
             firstTime = 0;
             // On the first run the stored "Coin" value is replaced by the 1000 starting coins.
-            GetCoins = 1000;
+            coins = 1000;
             PlayerPreferenceScript.FirstTimePlayed("FirstTime", firstTime);
-            PlayerPrefs.SetInt("Coin", GetCoins);
+            PlayerPrefs.SetInt("Coin", coins);
         }
 
-        GetterSetter.Coins = GetCoins;
-        Coins.text = GetCoins.ToString();
+        GetterSetter.Coins = coins;
+        Coins.text = coins.ToString();
     }
     public void ChangeLevel()
     {

@@ -29,8 +29,8 @@ public class LocationReached : MonoBehaviour
 
             // Only level numbers 0, 1 and 2 pay a reward and open the completed popup. Any other
             // level number only freezes the car and hides the arrow.
-            int temp = GetterSetter.LevelNumber;
-            if (temp == 0)
+            int levelNumber = GetterSetter.LevelNumber;
+            if (levelNumber == 0)
             {
                 int coins = GetterSetter.Coins;
                 coins += LevelManager.instance.levels[GetterSetter.LevelNumber].reward;
@@ -48,7 +48,7 @@ public class LocationReached : MonoBehaviour
 
                 PrefabHolder.instance.OpenCompletedPopUp();
             }
-            if (temp == 1)
+            if (levelNumber == 1)
             {
                 int coins = GetterSetter.Coins;
                 coins += LevelManager.instance.levels[GetterSetter.LevelNumber].reward;
@@ -64,7 +64,7 @@ public class LocationReached : MonoBehaviour
 
                 PrefabHolder.instance.OpenCompletedPopUp();
             }
-            if (temp == 2)
+            if (levelNumber == 2)
             {
                 int coins = GetterSetter.Coins;
                 coins += LevelManager.instance.levels[GetterSetter.LevelNumber].reward;

@@ -19,9 +19,9 @@ public class PrefabHolder : MonoBehaviour
     /// </summary>
     private void Awake()
     {
-        int temp = PlayerPrefs.GetInt("Audio");
+        int audio = PlayerPrefs.GetInt("Audio");
         Debug.Log(PlayerPrefs.GetInt("Audio"));
-        if (temp == 1)
+        if (audio == 1)
         {
             mute = true;
         }
@@ -32,12 +32,12 @@ public class PrefabHolder : MonoBehaviour
         // The instance is set before spawning, so the trigger scripts can reach PrefabHolder as
         // soon as the car exists.
         instance = this;
-        int temp_Level = GetterSetter.LevelNumber;
-        Debug.Log("Level num :-  " + temp_Level);
-        Debug.Log(", Level name :- " + LevelManager.instance.levels[temp_Level].LevelName);
+        int levelNumber = GetterSetter.LevelNumber;
+        Debug.Log("Level num :-  " + levelNumber);
+        Debug.Log(", Level name :- " + LevelManager.instance.levels[levelNumber].LevelName);
 
-        GameObjectArray.instance.Terrain_Numbers = LevelManager.instance.levels[temp_Level].ReturnSelectedTerrains();
-        GameObjectArray.instance.Vehicle = LevelManager.instance.levels[temp_Level].ReturnSelectedVehicles();
+        GameObjectArray.instance.Terrain_Numbers = LevelManager.instance.levels[levelNumber].ReturnSelectedTerrains();
+        GameObjectArray.instance.Vehicle = LevelManager.instance.levels[levelNumber].ReturnSelectedVehicles();
 
         // Indexes both lists by the vehicle count, so the level must select at least as many
         // terrains as vehicles.
@@ -49,12 +49,12 @@ public class PrefabHolder : MonoBehaviour
 
         // Picks one selected terrain, with an exclusive upper bound. A level with no terrain bit
         // set gives an empty list and cannot load.
-        int val = Random.Range(0, GameObjectArray.instance.Terrain_Numbers.Count);
-        Debug.Log("val" + val);
+        int choice = Random.Range(0, GameObjectArray.instance.Terrain_Numbers.Count);
+        Debug.Log("val" + choice);
 
-        Instantiate(GameObjectArray.instance.terrains_GO[GameObjectArray.instance.Terrain_Numbers[val]], new Vector3(0, 0, 0), Quaternion.identity);
+        Instantiate(GameObjectArray.instance.terrains_GO[GameObjectArray.instance.Terrain_Numbers[choice]], new Vector3(0, 0, 0), Quaternion.identity);
 
-        GetterSetter.TerrainNumber = GameObjectArray.instance.Terrain_Numbers[val];
+        GetterSetter.TerrainNumber = GameObjectArray.instance.Terrain_Numbers[choice];
 
         terrainNum = GetterSetter.TerrainNumber;
         TaskManager(terrainNum);
@@ -105,7 +105,7 @@ public class PrefabHolder : MonoBehaviour
     /// </summary>
     public void CarSpawner(int terrainNum)
     {
-        int val = GameObjectArray.instance.Vehicle[0];
+        int vehicleIndex = GameObjectArray.instance.Vehicle[0];
         switch (terrainNum)
         {
             case 0:
@@ -119,7 +119,7 @@ public class PrefabHolder : MonoBehaviour
                     }
                     else
                     {
-                        vehicalPosition = Instantiate(GameObjectArray.instance.Vehicles_GO[val], GameObjectArray.instance.Terrain1_Positions[random].position, Quaternion.identity);
+                        vehicalPosition = Instantiate(GameObjectArray.instance.Vehicles_GO[vehicleIndex], GameObjectArray.instance.Terrain1_Positions[random].position, Quaternion.identity);
                         // The spawn position is kept so that Restart can return the car there.
                         pos = vehicalPosition.transform.position;
                         rot = vehicalPosition.transform.rotation;
@@ -135,7 +135,7 @@ public class PrefabHolder : MonoBehaviour
                     }
                     else
                     {
-                        vehicalPosition = Instantiate(GameObjectArray.instance.Vehicles_GO[val], GameObjectArray.instance.Terrain2_Positions[random].position, Quaternion.identity);
+                        vehicalPosition = Instantiate(GameObjectArray.instance.Vehicles_GO[vehicleIndex], GameObjectArray.instance.Terrain2_Positions[random].position, Quaternion.identity);
                         pos = vehicalPosition.transform.position;
                         rot = vehicalPosition.transform.rotation;
                     }
@@ -144,14 +144,14 @@ public class PrefabHolder : MonoBehaviour
             case 2:
                 {
                     int random = Random.Range(0, GameObjectArray.instance.Terrain3_Positions.Length);
-                    Debug.Log("Vehicle" + val);
+                    Debug.Log("Vehicle" + vehicleIndex);
                     if (randomNum == random)
                     {
                         CarSpawner(terrainNum);
                     }
                     else
                     {
-                        vehicalPosition = Instantiate(GameObjectArray.instance.Vehicles_GO[val], GameObjectArray.instance.Terrain3_Positions[random].position, Quaternion.identity);
+                        vehicalPosition = Instantiate(GameObjectArray.instance.Vehicles_GO[vehicleIndex], GameObjectArray.instance.Terrain3_Positions[random].position, Quaternion.identity);
                         pos = vehicalPosition.transform.position;
                         rot = vehicalPosition.transform.rotation;
                     }

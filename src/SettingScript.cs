@@ -9,7 +9,7 @@ public class SettingScript : MonoBehaviour
     /// Index into ControllerSprites, kept between 0 and 2, so the array needs at least three
     /// sprites.
     /// </summary>
-    int i = 0;
+    int controllerIndex = 0;
     public Image Controller;
     public Sprite[] ControllerSprites;
 
@@ -24,23 +24,23 @@ public class SettingScript : MonoBehaviour
     /// </summary>
     public void next()
     {
-        i++;
-        Debug.Log("i" + i);
-        if (i == 1)
+        controllerIndex++;
+        Debug.Log("i" + controllerIndex);
+        if (controllerIndex == 1)
         {
             RCC_Settings.Instance.useAccelerometerForSteering = true;
-            Controller.sprite = ControllerSprites[i];
+            Controller.sprite = ControllerSprites[controllerIndex];
         }
-        else if (i == 2)
+        else if (controllerIndex == 2)
         {
             RCC_Settings.Instance.useSteeringWheelForSteering = true;
             RCC_Settings.Instance.useAccelerometerForSteering = false;
-            Controller.sprite = ControllerSprites[i];
+            Controller.sprite = ControllerSprites[controllerIndex];
         }
 
-        if (i > 2)
+        if (controllerIndex > 2)
         {
-            i = 2;
+            controllerIndex = 2;
         }
     }
 
@@ -50,22 +50,22 @@ public class SettingScript : MonoBehaviour
     /// </summary>
     public void Previous()
     {
-        i--;
-        if (i == 1)
+        controllerIndex--;
+        if (controllerIndex == 1)
         {
             RCC_Settings.Instance.useAccelerometerForSteering = true;
             RCC_Settings.Instance.useSteeringWheelForSteering = false;
-            Controller.sprite = ControllerSprites[i];
+            Controller.sprite = ControllerSprites[controllerIndex];
         }
-        else if (i == 0)
+        else if (controllerIndex == 0)
         {
             RCC_Settings.Instance.useAccelerometerForSteering = false;
-            Controller.sprite = ControllerSprites[i];
+            Controller.sprite = ControllerSprites[controllerIndex];
         }
 
-        if (i < 0)
+        if (controllerIndex < 0)
         {
-            i = 0;
+            controllerIndex = 0;
         }
     }
 }

@@ -26,14 +26,14 @@ public class Sprites : MonoBehaviour
     /// </summary>
     public void SelectLevel(int number)
     {
-        int temp = GetterSetter.Coins;
+        int coins = GetterSetter.Coins;
         level = LevelManager.instance.levels;
-        if(temp >= level[number].LevelCost && level[number].levelStatus == LevelDetails.Status.Locked)
+        if(coins >= level[number].LevelCost && level[number].levelStatus == LevelDetails.Status.Locked)
         {
-            temp -= level[number].LevelCost;
-            GetterSetter.Coins = temp;
-            Debug.Log(temp);
-            Coins.text = temp.ToString();
+            coins -= level[number].LevelCost;
+            GetterSetter.Coins = coins;
+            Debug.Log(coins);
+            Coins.text = coins.ToString();
             // Open is set only on the in-memory level data. Across sessions, the saved "Level"
             // index is what marks levels open.
             level[number].levelStatus = LevelDetails.Status.Open;

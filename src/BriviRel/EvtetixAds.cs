@@ -32,46 +32,46 @@ namespace BriviRel
         /// </summary>
         public string CurrentAdsId(AdsType tp)
         {
-            string TempAdmobs = string.Empty;
+            string adUnitId = string.Empty;
             if (tp == AdsType.Banner)
             {
                 if (Application.platform == RuntimePlatform.Android)
                 {
-                    TempAdmobs = IsTest ? PlayerManagment.p_AdsAndroidTestBannerId : PlayerManagment.AdsAndroidBannerId;
+                    adUnitId = IsTest ? PlayerManagment.p_AdsAndroidTestBannerId : PlayerManagment.AdsAndroidBannerId;
                 }
                 else if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.OSXPlayer)
                 {
-                    TempAdmobs = IsTest ? PlayerManagment.p_AdsiOSTestBannerId : PlayerManagment.AdsiOSBannerId;
+                    adUnitId = IsTest ? PlayerManagment.p_AdsiOSTestBannerId : PlayerManagment.AdsiOSBannerId;
                 }
                 else
                 {
-                    TempAdmobs = IsTest ? PlayerManagment.p_AdsiOSTestBannerId : PlayerManagment.AdsiOSBannerId;
+                    adUnitId = IsTest ? PlayerManagment.p_AdsiOSTestBannerId : PlayerManagment.AdsiOSBannerId;
                 }
             }
             else if (tp == AdsType.Interstitial)
             {
                 if (Application.platform == RuntimePlatform.Android)
                 {
-                    TempAdmobs = IsTest ? PlayerManagment.p_AdsAndroidTestInterstitialId : PlayerManagment.AdsAndroidInterstitialId;
+                    adUnitId = IsTest ? PlayerManagment.p_AdsAndroidTestInterstitialId : PlayerManagment.AdsAndroidInterstitialId;
                 }
                 else if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.OSXPlayer)
                 {
-                    TempAdmobs = IsTest ? PlayerManagment.p_AdsiOSTestInterstitialId : PlayerManagment.AdsiOSInterstitialId;
+                    adUnitId = IsTest ? PlayerManagment.p_AdsiOSTestInterstitialId : PlayerManagment.AdsiOSInterstitialId;
                 }
                 else
                 {
-                    TempAdmobs = IsTest ? PlayerManagment.p_AdsiOSTestInterstitialId : PlayerManagment.AdsiOSInterstitialId;
+                    adUnitId = IsTest ? PlayerManagment.p_AdsiOSTestInterstitialId : PlayerManagment.AdsiOSInterstitialId;
                 }
             }
             else if (tp == AdsType.Rewarded)
             {
                 if (Application.platform == RuntimePlatform.Android)
                 {
-                    TempAdmobs = IsTest ? PlayerManagment.p_AdsAndroidTestRewardedId : PlayerManagment.AdsAndroidReardedId;
+                    adUnitId = IsTest ? PlayerManagment.p_AdsAndroidTestRewardedId : PlayerManagment.AdsAndroidReardedId;
                 }
             }
 
-            return TempAdmobs;
+            return adUnitId;
         }
 
         void Awake()
