@@ -106,7 +106,7 @@ public class AudioManager : MonoBehaviour
         // PlayerPrefs returns 0 when "Audio" was never saved, so music plays until a non-zero
         // choice is stored.
         int audioSetting = PlayerPrefs.GetInt("Audio");
-        if (audioSetting == 0)
+        if (audioSetting == UN_MUTED)
         {
             SoundDatabase m = System.Array.Find(music, music => music.Name == name);
 

@@ -20,7 +20,7 @@ public class DatabaseScripts : MonoBehaviour
     {
         if (removeOldEntry)
             DatabaseScripts.DeleteDataWithoutKey(key);
-        PlayerPrefs.SetString(key.ToString(), value);
+        PlayerPrefs.SetString(key, value);
         PlayerPrefs.Save();
     }
 
@@ -32,7 +32,7 @@ public class DatabaseScripts : MonoBehaviour
     //----------GET DATA----------//
     internal static string GetDataWithoutKey(string key)
     {
-        return PlayerPrefs.GetString(key.ToString());
+        return PlayerPrefs.GetString(key);
     }
 
     //----------DELETE DATA----------//
@@ -59,7 +59,7 @@ public class DatabaseScripts : MonoBehaviour
         {
             string value = DatabaseScripts.GetDataWithoutKey(key);
             if (value != string.Empty)
-                PlayerPrefs.DeleteKey(key.ToString());
+                PlayerPrefs.DeleteKey(key);
         }
         catch
         {

@@ -138,7 +138,7 @@ public class GameManager : MonoBehaviour
         Debug.Log("Player Name :" + name);
         GetterSetter.PlayerName = name;
         PlayerPreferenceScript.SavePlayerName();
-        DName.text = " Name : " + GetterSetter.PlayerName.ToString();
+        DName.text = " Name : " + GetterSetter.PlayerName;
 
     }
 

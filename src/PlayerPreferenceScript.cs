@@ -31,7 +31,7 @@ public class PlayerPreferenceScript
     /// </summary>
     public static void SaveAudioPref(string Name, int choice)
     {
-        PlayerPrefs.SetInt((Name), choice);
+        PlayerPrefs.SetInt(Name, choice);
         Debug.Log(PlayerPrefs.GetInt("Audio"));
     }
 

@@ -192,7 +192,7 @@ public class PrefabHolder : MonoBehaviour
     /// </summary>
     public void Next()
     {
-        UnityEngine.SceneManagement.SceneManager.LoadScene(1);
+        SceneManager.LoadScene(1);
     }
 
     public void OpenSetting()
