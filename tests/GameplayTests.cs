@@ -16,7 +16,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job11_LevelStart_SpawnsTerrainDestinationAndTruckAndShowsTheBanner()
+    public void LevelStart_SpawnsTerrainDestinationAndTruckAndShowsTheBanner()
     {
         GameObjectArray scene = GameObjectArray.instance;
         Assert.Equal(new[] { 0 }, scene.Terrain_Numbers);
@@ -33,7 +33,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job12_Arrival_StopsTheTruckAndPaysTheReward()
+    public void Arrival_StopsTheTruckAndPaysTheReward()
     {
         Touch<LocationReached>("OnTriggerEnter", "Destination");
         Assert.True(Truck.GetComponent<Rigidbody>().isKinematic);
@@ -63,7 +63,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job13_Crash_OpensTheFailedPopupAndStopsTheTruck()
+    public void Crash_OpensTheFailedPopupAndStopsTheTruck()
     {
         Truck.GetComponent<Rigidbody>().velocity = new Vector3(3, 0, 4);
         Touch<MissionFailedScript>("OnTriggerEnter", "Terrain");
@@ -73,7 +73,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job14_Retry_PutsTheTruckBackUnderControl()
+    public void Retry_PutsTheTruckBackUnderControl()
     {
         Touch<MissionFailedScript>("OnTriggerEnter", "Terrain");
         Truck.transform.position = new Vector3(7, 1, 7);
@@ -86,7 +86,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job15_InGamePanels_OpenAndNextReloads()
+    public void InGamePanels_OpenAndNextReloads()
     {
         GameObjectArray scene = GameObjectArray.instance;
         PrefabHolder holder = PrefabHolder.instance;
@@ -102,7 +102,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job16_InGameSoundToggle_Stores()
+    public void InGameSoundToggle_Stores()
     {
         Tap(PrefabHolder.instance, "ChangeAudio");
         Assert.Equal(1, PlayerPrefs.GetInt("Audio"));
@@ -111,7 +111,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job17_PauseMenu_RestartHomeAndContinue()
+    public void PauseMenu_RestartHomeAndContinue()
     {
         Tap(PrefabHolder.instance, "Pause");
         PauseScript pause = Find<PauseScript>();
@@ -132,7 +132,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job18_Parking_PinsTheDestinationOnTheTerrain()
+    public void Parking_PinsTheDestinationOnTheTerrain()
     {
         Touch<ParkingController>("OnCollisionEnter", "Terrain");
         Rigidbody body = GameObject.FindGameObjectWithTag("Destination").GetComponent<Rigidbody>();
@@ -141,7 +141,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job19_DrivingInput_SetsDirectionAndRpmFromTheThrottle()
+    public void DrivingInput_SetsDirectionAndRpmFromTheThrottle()
     {
         Car.inputs.gasInput = 1f;
         Host.Frame();
@@ -183,7 +183,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job20_EngineSound_FollowsRpmOrMutes()
+    public void EngineSound_FollowsRpmOrMutes()
     {
         Car.inputs.gasInput = 1f;
         Host.Run(1f);
@@ -216,7 +216,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job21_Minimap_FollowsTheTruckFromAbove()
+    public void Minimap_FollowsTheTruckFromAbove()
     {
         Truck.transform.position = new Vector3(10, 2, 5);
         Truck.transform.rotation = Quaternion.Euler(0, 30, 0);
@@ -227,7 +227,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job22_FrameCap_IsThirtyFramesASecond()
+    public void FrameCap_IsThirtyFramesASecond()
     {
         Assert.Equal(30, Application.targetFrameRate);
     }

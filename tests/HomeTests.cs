@@ -6,7 +6,7 @@ using Xunit;
 public class HomeTests : GameTest
 {
     [Fact]
-    public void Job01_HomeStart_RestoresSoundNameAndCoins()
+    public void HomeStart_RestoresSoundNameAndCoins()
     {
         GameManager menu = Find<GameManager>();
         Assert.Equal("1000", menu.Coins.text);
@@ -30,7 +30,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void Job02_PlayerName_IsSavedAndShown()
+    public void PlayerName_IsSavedAndShown()
     {
         GameManager menu = Find<GameManager>();
         Tap(menu, "GetPlayerName", "Ann");
@@ -39,7 +39,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void Job03_HomeSoundToggle_FlipsAndStores()
+    public void HomeSoundToggle_FlipsAndStores()
     {
         GameManager menu = Find<GameManager>();
         Tap(menu, "ChangeAudio");
@@ -53,7 +53,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void Job04_MenuPanels_OpenWithAnAdAndChangeLevelLoadsGameplay()
+    public void MenuPanels_OpenWithAnAdAndChangeLevelLoadsGameplay()
     {
         GameManager menu = Find<GameManager>();
         Host.Run(1.1f);
@@ -73,7 +73,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void Job05_MenuCamera_TurnsOnSwipesOnlyWhileNoPanelShows()
+    public void MenuCamera_TurnsOnSwipesOnlyWhileNoPanelShows()
     {
         CameraMotar camera = Find<GameManager>().cm;
         Swipe(200);
@@ -87,7 +87,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void Job06_LevelList_MarksOpenLockedAndSavedLevels()
+    public void LevelList_MarksOpenLockedAndSavedLevels()
     {
         Sprites sprites = Find<Sprites>();
         Assert.Equal(new[] { "Open", "Locked", "Locked" }, System.Array.ConvertAll(sprites.select, s => s.sprite.name));
@@ -102,7 +102,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void Job07_ChooseLevel_BuysALockedLevelTheCoinsCover()
+    public void ChooseLevel_BuysALockedLevelTheCoinsCover()
     {
         PlayLevel(1);
         Assert.Equal(500, GetterSetter.Coins);
@@ -125,7 +125,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void Job08_VehicleChange_ReplacesTheTruckFiveUnitsHigher()
+    public void VehicleChange_ReplacesTheTruckFiveUnitsHigher()
     {
         GetterSetter.LevelNumber = 2;
         Tap(Find<Sprites>(), "VehicleChange");
@@ -135,7 +135,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void Job09_ListScrolling_EasesTheScrollbarToEitherEnd()
+    public void ListScrolling_EasesTheScrollbarToEitherEnd()
     {
         Tap(Find<GameManager>(), "OpenLevel");
         ButtonScrollingScript scrolling = Find<ButtonScrollingScript>();
@@ -150,7 +150,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void Job10_SteeringSetting_StepsThroughTheThreeModes()
+    public void SteeringSetting_StepsThroughTheThreeModes()
     {
         Tap(Find<GameManager>(), "OpenSetting");
         SettingScript setting = Find<SettingScript>();

@@ -18,7 +18,7 @@ public class ServicesTests : GameTest
     }
 
     [Fact]
-    public void Job23_AudioManager_PlaysStopsMutesAndStaysAcrossScenes()
+    public void AudioManager_PlaysStopsMutesAndStaysAcrossScenes()
     {
         AudioManager audio = AudioManager.Instance;
         AudioSource theme = audio.music[0].source;
@@ -55,7 +55,7 @@ public class ServicesTests : GameTest
     }
 
     [Fact]
-    public void Job24_AdUnitIds_ForAndroidTestAds()
+    public void AdUnitIds_ForAndroidTestAds()
     {
         Application.platform = RuntimePlatform.Android;
         EvtetixAds ads = EvtetixAds.Instance;
@@ -80,7 +80,7 @@ public class ServicesTests : GameTest
     }
 
     [Fact]
-    public void Job25_Interstitials_LoadShowAndAClickStartsTheAdPause()
+    public void Interstitials_LoadShowAndAClickStartsTheAdPause()
     {
         PlayLevel(0);
         Assert.Null(GoogleAdsScript.interstitial);
@@ -116,7 +116,7 @@ public class ServicesTests : GameTest
     }
 
     [Fact]
-    public void Job26_Rewarded_ShowsAVideoElseAnInterstitialWorth500Coins()
+    public void Rewarded_ShowsAVideoElseAnInterstitialWorth500Coins()
     {
         int rewards = 0;
         RewardBasedVideoAd.Instance.OnAdRewarded += (sender, reward) => rewards++;
@@ -133,7 +133,7 @@ public class ServicesTests : GameTest
     }
 
     [Fact]
-    public void Job27_Banner_ByScreenWidthThenHiddenAndRemoved()
+    public void Banner_ByScreenWidthThenHiddenAndRemoved()
     {
         EvtetixAds.Instance.ShowBanner();
         Assert.Null(GoogleAdsScript.bannerView);
@@ -156,7 +156,7 @@ public class ServicesTests : GameTest
     }
 
     [Fact]
-    public void Job28_AdPause_LastsAdblockTimeInSecThenClears()
+    public void AdPause_LastsAdblockTimeInSecThenClears()
     {
         PlayerManagment.AdblockTimeInSec = "3600";
         EvtetixAds.Instance.InterstitialAdsClick();
@@ -167,7 +167,7 @@ public class ServicesTests : GameTest
     }
 
     [Fact]
-    public void Job29_SavedData_SetGetDeleteAndClear()
+    public void SavedData_SetGetDeleteAndClear()
     {
         DatabaseScripts.SetData(Key.KIsAdsShow, "no");
         DatabaseScripts.SetDataWithoutKey("Custom", "7");
@@ -186,7 +186,7 @@ public class ServicesTests : GameTest
     }
 
     [Fact]
-    public void Job30_LevelData_DecodesFlagBitsAndLevelManagerStays()
+    public void LevelData_DecodesFlagBitsAndLevelManagerStays()
     {
         LevelDetails level = new LevelDetails { terrain = (LevelDetails.Level_Terrain)5, vehicles = (LevelDetails.Vehicle)6 };
         Assert.Equal(new[] { 0, 2 }, level.ReturnSelectedTerrains());
